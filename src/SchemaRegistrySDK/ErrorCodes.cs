@@ -1,0 +1,8 @@
+namespace EvteTo.UEM.SchemaRegistry
+{
+    public enum ErrorCodes
+    {
+        SchemaNotFound,
+        FieldNotFound
+    }
+}
