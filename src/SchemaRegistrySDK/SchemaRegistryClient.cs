@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Avro;
 using EnsureThat;
 using Microsoft.Extensions.Caching.Memory;
-using Microsoft.Extensions.Options;
 using EvteTo.UEM.SchemaRegistry.Repositories.Global;
 
 namespace EvteTo.UEM.SchemaRegistry.SDK
